@@ -1,0 +1,123 @@
+using System;
+
+
+using ZwSoft.ZwCAD.EditorInput;
+using ZwSoft.ZwCAD.Runtime;
+using ZwSoft.ZwCAD.DatabaseServices;
+using ZwSoft.ZwCAD.Geometry;
+using ZwSoft.ZwCAD.Internal;
+using ZwSoft.ZwCAD.ApplicationServices;
+
+using ZWLibrary;
+
+
+namespace ZWBlocks
+{
+    /// <summary>
+    /// Asks for one block reference and a new base point, then passes both to BasePointModificator.
+    /// </summary>
+    public class BasePointModificator_cmd :Ref_cmd
+    {
+        private Point3d _px;
+
+        /// <summary>
+        /// Each run builds a new command, so the base constructor reads the licence again.
+        /// </summary>
+        [CommandMethod("PUNKTBAZOWYBLOKU")]
+        public static void Run()
+        {
+            BasePointModificator_cmd pc = new BasePointModificator_cmd();
+            pc.Evaluate();
+        }
+
+        internal void Evaluate()
+        {
+            // The base constructor has already shown the expired message, so this only stops the
+            // command.
+            if (!_lic.GetState().IsActive())
+                return;
+            try
+            {
+                // Init swallows every exception. A rejected or cancelled pick leaves an invalid
+                // id, and the check below stops the run before Finalize.
+                Init();
+
+
+                if (!this.IsInitialized())
+                    return;
+                BasePointModificator fillBrk = new BasePointModificator();
+                fillBrk.Reference = _refId;
+                fillBrk.NewOrigin = _px;
+                fillBrk.Evaluate();
+               
+                Finalize();
+            }
+            catch (System.Exception ex)
+            {
+                ZWPrinter.Print(ex);
+            }
+        }
+
+        protected override void Init()
+        {
+            try
+            {
+                base.Init();
+
+                // This class's private askForBlock hides the one in Ref_cmd.
+                askForBlock(ZWBlocksText.Get("IDS_ResetBasePoint_PromptForPoint"));
+                askForBasePoint(ZWBlocksText.Get("IDS_ResetBasePoint_PromptForPoint"));
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+
+        private void askForBlock(string p)
+        {
+            // A null selection falls back to picking. One id is taken as it is, more than one
+            // throws, and an empty collection leaves _refId unchanged.
+            ObjectIdCollection ids = ZWLibrary.SSGet.GetActive();
+            
+            if (ids==null)
+                {
+                ZWLibrary.BlockSelector selector = new ZWLibrary.BlockSelector(ZWBlocksText.Get("IDS_ResetBasePoint_SelectBlockPrompt"), ZWBlocksText.Get("IDS_ResetBasePoint_SelectBlockReject"));
+                selector.Evaluate();
+                _refId = selector.Selected;
+                return;
+                }
+
+            if (ids.Count==1)
+            {
+                _refId = ids[0];
+                return;
+            }
+
+            if (ids.Count > 1)
+                throw new System.Exception(ZWBlocksText.Get("IDS_ResetBasePoint_SelectOneBlock"));
+
+        }
+
+        private void askForBasePoint(string p)
+        {
+            ZWLibrary.PointSelector selector = new ZWLibrary.PointSelector(p);
+            selector.Evaluate();
+            _px = selector.Selected;
+        }
+
+
+        /// <summary>
+        /// Only the block id is checked, since _px is a struct.
+        /// </summary>
+        private bool IsInitialized()
+        {
+            if (!_refId.IsValid)
+                return false;
+            var p = _px;
+            return true;
+        }
+
+
+    }
+}
