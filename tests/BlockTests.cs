@@ -58,6 +58,13 @@ namespace ZWBlocks.Tests
                 AssertSame(expected[i], actual[i]);
         }
 
+        /// <summary>A reference that the host refuses to move, as one on a locked layer.</summary>
+        class LockedReference : BlockReference
+        {
+            public LockedReference(Point3d position, ObjectId def) : base(position, def) { }
+            public override void TransformBy(Matrix3d transform) { throw new InvalidOperationException("OnLockedLayer"); }
+        }
+
         static void MoveBasePoint(ObjectId reference, Point3d newOrigin)
         {
             BasePointModificator modificator = new BasePointModificator();
@@ -73,6 +80,8 @@ namespace ZWBlocks.Tests
             AttributeReference attribute = new AttributeReference { Position = new Point3d(11, 12, 0) };
             a.AttributeCollection.Add(doc.Database.Add(attribute));
             BlockReference b = Reference(new Point3d(30, 0, 0), 2, 0);
+            AttributeReference scaled = new AttributeReference { Position = new Point3d(31, 2, 0) };
+            b.AttributeCollection.Add(doc.Database.Add(scaled));
             Point3d[] before = Placements(a, b);
 
             MoveBasePoint(a.ObjectId, new Point3d(13, 14, 0));
@@ -80,22 +89,24 @@ namespace ZWBlocks.Tests
             AssertSame(new Point3d(13, 14, 0), a.Position);
             AssertSame(before, Placements(a, b));
             AssertSame(new Point3d(11, 12, 0), attribute.Position);
+            AssertSame(new Point3d(31, 2, 0), scaled.Position);
         }
 
         [Fact]
         public void MovingTheBasePointOfARotatedReferenceKeepsItsPlacements()
         {
             BlockReference a = Reference(new Point3d(5, 5, 0), 1, Math.PI / 2);
-            Point3d[] before = Placements(a);
+            BlockReference b = Reference(new Point3d(30, 0, 0), 2, Math.PI / 6);
+            Point3d[] before = Placements(a, b);
 
             MoveBasePoint(a.ObjectId, new Point3d(7, 3, 0));
 
             AssertSame(new Point3d(7, 3, 0), a.Position);
-            AssertSame(before, Placements(a));
+            AssertSame(before, Placements(a, b));
         }
 
         [Fact]
-        public void NothingMovesForANonBlockOrAnUnmovedOrigin()
+        public void NothingMovesForANonBlockAnUnmovedOriginOrALockedReference()
         {
             BlockReference a = Reference(new Point3d(10, 10, 0), 1, 0);
             ObjectId loose = doc.Database.Add(new DBPoint());
@@ -103,6 +114,9 @@ namespace ZWBlocks.Tests
             MoveBasePoint(loose, new Point3d(13, 14, 0));
             Assert.Contains("CouldNotModifyObjects", output.ToString());
             MoveBasePoint(a.ObjectId, new Point3d(10, 10 + 1e-7, 0));
+            doc.Database.Add(new LockedReference(new Point3d(30, 0, 0), def.ObjectId));
+            MoveBasePoint(a.ObjectId, new Point3d(13, 14, 0));
+            Assert.Contains("OnLockedLayer", output.ToString());
 
             AssertSame(new Point3d(10, 10, 0), a.Position);
             AssertSame(new Point3d(1, 2, 0), points[0].Position);

@@ -82,19 +82,20 @@ namespace ZWBlocks
                             Vector3d _v = NewOrigin - Position;
 
                             // Turns the world offset into block units with the picked reference's
-                            // scale. For example, (4,0,0) at X scale 2 gives (2,0,0).
-                            Vector3d scaleV=new Vector3d(_v.X/_reference.ScaleFactors.X,_v.Y / _reference.ScaleFactors.Y, _v.Z / _reference.ScaleFactors.Z);
+                            // rotation and scale: the opposite of the entities' shift. For example,
+                            // (4,0,0) at X scale 2 and no rotation gives (2,0,0).
+                            Vector3d scaleV=new Vector3d(-X, -Y, _v.Z / _reference.ScaleFactors.Z);
                             Matrix3d _cs = Matrix3d.Displacement(_v);
 
                             moveReferences(tr, scaleV); ;
+                            // An inner exception skips Commit, so changes made before the throw
+                            // are undone.
+                            tr.Commit();
                       }
                         catch (Exception ex)
                         {
                             ZWPrinter.Print(ex);
                         }
-                        // Commit also runs after an inner exception, so changes made before the
-                        // throw are kept.
-                        tr.Commit();
                     }
                 }
             }
@@ -123,7 +124,6 @@ namespace ZWBlocks
         private void moveReferences(Transaction tr, Vector3d transVector)
         {
             Matrix3d entMatrix = Matrix3d.Displacement(transVector);
-            Matrix3d attMatrix = Matrix3d.Displacement(-transVector);
 
             // The check below moves only references whose definition is _def.
             var ids = _def.GetBlockReferenceIds(true, true);
@@ -135,17 +135,19 @@ namespace ZWBlocks
                     continue;
                 if (reference.BlockTableRecord.Equals(_def.ObjectId))
                 {
-                    // Each reference moves by the block-unit offset times its own scale. An offset
-                    // of (2,0,0) at X scale 3 moves it (6,0,0).
-                    Matrix3d mx = Matrix3d.Displacement(new Vector3d(transVector.X * reference.ScaleFactors.X, transVector.Y * reference.ScaleFactors.Y, transVector.Z * reference.ScaleFactors.Z));
+                    // Each reference moves by the block-unit offset times its own scale, turned by
+                    // its own rotation. An offset of (2,0,0) at X scale 3 moves it (6,0,0), or
+                    // (0,6,0) at a rotation of 90 degrees.
+                    Vector3d move = new Vector3d(transVector.X * reference.ScaleFactors.X, transVector.Y * reference.ScaleFactors.Y, transVector.Z * reference.ScaleFactors.Z);
+                    Matrix3d mx = Matrix3d.Displacement(move.TransformBy(Matrix3d.Rotation(reference.Rotation, Vector3d.ZAxis, Point3d.Origin)));
                     reference.TransformBy(mx);
 
                     foreach (ObjectId attRefId in reference.AttributeCollection)
                     {
                         AttributeReference x = tr.GetObject(attRefId, OpenMode.ForWrite, false) as AttributeReference;
-                        // Attributes are moved back by the unscaled block-unit offset after their
-                        // reference has moved.
-                        x.TransformBy(attMatrix);
+                        // Attributes are moved back by their reference's move, so they keep
+                        // their place.
+                        x.TransformBy(mx.Inverse());
                     }
                 }
 

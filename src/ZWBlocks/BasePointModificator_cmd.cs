@@ -38,13 +38,16 @@ namespace ZWBlocks
                 return;
             try
             {
-                // Init swallows every exception. A rejected or cancelled pick leaves an invalid
-                // id, and the check below stops the run before Finalize.
+                // Init prints and swallows every exception. A rejected or cancelled pick leaves an
+                // invalid id, and the check below calls Finalize and stops the run.
                 Init();
 
 
                 if (!this.IsInitialized())
+                {
+                    Finalize();
                     return;
+                }
                 BasePointModificator fillBrk = new BasePointModificator();
                 fillBrk.Reference = _refId;
                 fillBrk.NewOrigin = _px;
@@ -68,8 +71,9 @@ namespace ZWBlocks
                 askForBlock(ZWBlocksText.Get("IDS_ResetBasePoint_PromptForPoint"));
                 askForBasePoint(ZWBlocksText.Get("IDS_ResetBasePoint_PromptForPoint"));
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                ZWPrinter.Print(ex.Message);
             }
         }
 
@@ -104,6 +108,9 @@ namespace ZWBlocks
             ZWLibrary.PointSelector selector = new ZWLibrary.PointSelector(p);
             selector.Evaluate();
             _px = selector.Selected;
+            // A cancelled point leaves no block to change, so the run stops.
+            if (selector.Status != PromptStatus.OK)
+                _refId = ObjectId.Null;
         }
 
 

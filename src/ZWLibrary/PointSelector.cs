@@ -11,6 +11,7 @@ namespace ZWLibrary
     {
         string _prompt;
         Point3d _selected;
+        PromptStatus _status;
 
         public PointSelector(string prompt)
         {
@@ -22,9 +23,18 @@ namespace ZWLibrary
             get { return _selected; }
         }
 
+        /// <summary>
+        /// OK once a point is picked. After a cancel Selected stays at the origin.
+        /// </summary>
+        public PromptStatus Status
+        {
+            get { return _status; }
+        }
+
         public void Evaluate()
         {
             PromptPointResult res = Application.DocumentManager.MdiActiveDocument.Editor.GetPoint(new PromptPointOptions(_prompt));
+            _status = res.Status;
             if (res.Status == PromptStatus.OK)
                 _selected = res.Value;
         }

@@ -1,6 +1,6 @@
 // Host stand-in: an in-memory drawing, not the CAD host's database. Objects are reached by
-// ObjectId; a transaction opens them, changes apply at once and Commit keeps them. Every entity
-// here is placed by one point, its Position.
+// ObjectId; a transaction opens them, changes apply at once and Commit keeps them: disposed
+// without Commit, it puts every entity back. Every entity here is placed by one point, its Position.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,11 +112,12 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public class Transaction : IDisposable
     {
         readonly Database database;
-        internal Transaction(Database database) { this.database = database; }
+        readonly Dictionary<Entity, Point3d> before;
+        internal Transaction(Database database) { this.database = database; before = database.Objects.Values.OfType<Entity>().ToDictionary(e => e, e => e.Position); }
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => database.Objects[id];
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayers) => database.Objects[id];
-        public void Commit() { }
-        public void Dispose() { }
+        public void Commit() { before.Clear(); }
+        public void Dispose() { foreach (KeyValuePair<Entity, Point3d> entity in before) entity.Key.Position = entity.Value; }
     }
 
     public class TransactionManager

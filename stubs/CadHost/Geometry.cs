@@ -29,6 +29,13 @@ namespace ZwSoft.ZwCAD.Geometry
         public double Y { get; }
         public double Z { get; }
         public static Vector3d operator -(Vector3d v) => new Vector3d(-v.X, -v.Y, -v.Z);
+        public static Vector3d ZAxis => new Vector3d(0, 0, 1);
+
+        public Vector3d TransformBy(Matrix3d transform)
+        {
+            Vector<double> v = transform.Values * Vector<double>.Build.DenseOfArray(new[] { X, Y, Z, 0 });
+            return new Vector3d(v[0], v[1], v[2]);
+        }
         internal Vector3d Cross(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
 
         internal Vector3d Unit()
