@@ -44,7 +44,6 @@ namespace ZWBlocks
         {
             if (!_refId.IsValid)
                 return false;
-            var p = NewOrigin;
             return true;
         }
         internal void Evaluate()
@@ -85,9 +84,8 @@ namespace ZWBlocks
                             // rotation and scale: the opposite of the entities' shift. For example,
                             // (4,0,0) at X scale 2 and no rotation gives (2,0,0).
                             Vector3d scaleV=new Vector3d(-X, -Y, _v.Z / _reference.ScaleFactors.Z);
-                            Matrix3d _cs = Matrix3d.Displacement(_v);
 
-                            moveReferences(tr, scaleV); ;
+                            moveReferences(tr, scaleV);
                             // An inner exception skips Commit, so changes made before the throw
                             // are undone.
                             tr.Commit();
@@ -108,8 +106,6 @@ namespace ZWBlocks
 
         protected virtual void transformEntities(Transaction tr)
         {
-            Matrix3d entMatrix=this.entMatrix;
-
             // Every entity in the definition gets the same shift, from entMatrix.
             BlockTableRecordEnumerator bte = _def.GetEnumerator();
             while (bte.MoveNext())
@@ -123,8 +119,6 @@ namespace ZWBlocks
 
         private void moveReferences(Transaction tr, Vector3d transVector)
         {
-            Matrix3d entMatrix = Matrix3d.Displacement(transVector);
-
             // The check below moves only references whose definition is _def.
             var ids = _def.GetBlockReferenceIds(true, true);
             foreach (ObjectId id in ids)
@@ -164,8 +158,7 @@ namespace ZWBlocks
         {
             get
             {
-                Matrix3d z = Matrix3d.Displacement(new Vector3d(X, Y, 0));
-                return z;
+                return Matrix3d.Displacement(new Vector3d(X, Y, 0));
             }
         }
 

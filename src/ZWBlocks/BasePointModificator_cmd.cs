@@ -121,7 +121,6 @@ namespace ZWBlocks
         {
             if (!_refId.IsValid)
                 return false;
-            var p = _px;
             return true;
         }
 
