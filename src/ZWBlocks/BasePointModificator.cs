@@ -15,7 +15,7 @@ namespace ZWBlocks
     internal class BasePointModificator
     {
         private ObjectId _refId;
-        private Point3d _p;
+        private Point3d _newOrigin;
         private BlockTableRecord _def;
         private BlockReference _reference;
 
@@ -26,8 +26,8 @@ namespace ZWBlocks
 
         public Point3d NewOrigin
         {
-            get { return _p; }
-            set { _p = value; }
+            get { return _newOrigin; }
+            set { _newOrigin = value; }
         }
 
         internal ObjectId Reference
@@ -78,12 +78,12 @@ namespace ZWBlocks
 
                             // World offset from the picked reference's insertion point to the new
                             // origin.
-                            Vector3d _v = NewOrigin - Position;
+                            Vector3d offset = NewOrigin - Position;
 
                             // Turns the world offset into block units with the picked reference's
                             // rotation and scale: the opposite of the entities' shift. For example,
                             // (4,0,0) at X scale 2 and no rotation gives (2,0,0).
-                            Vector3d scaleV=new Vector3d(-X, -Y, _v.Z / _reference.ScaleFactors.Z);
+                            Vector3d scaleV=new Vector3d(-X, -Y, offset.Z / _reference.ScaleFactors.Z);
 
                             moveReferences(tr, scaleV);
                             // An inner exception skips Commit, so changes made before the throw
@@ -138,10 +138,10 @@ namespace ZWBlocks
 
                     foreach (ObjectId attRefId in reference.AttributeCollection)
                     {
-                        AttributeReference x = tr.GetObject(attRefId, OpenMode.ForWrite, false) as AttributeReference;
+                        AttributeReference attRef = tr.GetObject(attRefId, OpenMode.ForWrite, false) as AttributeReference;
                         // Attributes are moved back by their reference's move, so they keep
                         // their place.
-                        x.TransformBy(mx.Inverse());
+                        attRef.TransformBy(mx.Inverse());
                     }
                 }
 
@@ -167,7 +167,7 @@ protected double X
  get
   {
    // Taking the reference rotation away from the world angle gives the direction inside the block.
-   return L * Math.Cos(Alfa - Beta);
+   return Lx * Math.Cos(Alfa - Beta);
   }
 }
 
@@ -179,7 +179,7 @@ protected double Y
   }
 }
 
-protected double L
+protected double Lx
 {
  get
   {

@@ -18,7 +18,7 @@ namespace ZWBlocks
     /// </summary>
     public class BasePointModificator_cmd :Ref_cmd
     {
-        private Point3d _px;
+        private Point3d _basePoint;
 
         /// <summary>
         /// Each run builds a new command, so the base constructor reads the licence again.
@@ -26,8 +26,8 @@ namespace ZWBlocks
         [CommandMethod("PUNKTBAZOWYBLOKU")]
         public static void Run()
         {
-            BasePointModificator_cmd pc = new BasePointModificator_cmd();
-            pc.Evaluate();
+            BasePointModificator_cmd cmd = new BasePointModificator_cmd();
+            cmd.Evaluate();
         }
 
         internal void Evaluate()
@@ -48,10 +48,10 @@ namespace ZWBlocks
                     Finalize();
                     return;
                 }
-                BasePointModificator fillBrk = new BasePointModificator();
-                fillBrk.Reference = _refId;
-                fillBrk.NewOrigin = _px;
-                fillBrk.Evaluate();
+                BasePointModificator modificator = new BasePointModificator();
+                modificator.Reference = _refId;
+                modificator.NewOrigin = _basePoint;
+                modificator.Evaluate();
                
                 Finalize();
             }
@@ -78,7 +78,7 @@ namespace ZWBlocks
         }
 
 
-        private void askForBlock(string p)
+        private void askForBlock(string prompt)
         {
             // A null selection falls back to picking. One id is taken as it is, more than one
             // throws, and an empty collection leaves _refId unchanged.
@@ -103,11 +103,11 @@ namespace ZWBlocks
 
         }
 
-        private void askForBasePoint(string p)
+        private void askForBasePoint(string prompt)
         {
-            ZWLibrary.PointSelector selector = new ZWLibrary.PointSelector(p);
+            ZWLibrary.PointSelector selector = new ZWLibrary.PointSelector(prompt);
             selector.Evaluate();
-            _px = selector.Selected;
+            _basePoint = selector.Selected;
             // A cancelled point leaves no block to change, so the run stops.
             if (selector.Status != PromptStatus.OK)
                 _refId = ObjectId.Null;
@@ -115,7 +115,7 @@ namespace ZWBlocks
 
 
         /// <summary>
-        /// Only the block id is checked, since _px is a struct.
+        /// Only the block id is checked, since _basePoint is a struct.
         /// </summary>
         private bool IsInitialized()
         {
