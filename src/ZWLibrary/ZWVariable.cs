@@ -5,7 +5,7 @@ using ZwSoft.ZwCAD.ApplicationServices;
 namespace ZWLibrary
 {
     /// <summary>
-    /// modyfikuje wybran¹ zmienn¹ systemow¹ dla danego poleceia
+    /// modyfikuje wybraną zmienną systemową dla danego polecenia
     /// </summary>
     public class ZWVariable
     {
