@@ -106,6 +106,8 @@ namespace ZWBlocks
 
         protected virtual void transformEntities(Transaction tr)
         {
+            Matrix3d entMatrix=this.entMatrix;
+
             // Every entity in the definition gets the same shift, from entMatrix.
             BlockTableRecordEnumerator bte = _def.GetEnumerator();
             while (bte.MoveNext())
